@@ -21,10 +21,9 @@ namespace RegExProgram
     {
         static readonly Encoding ENCODING_INPUT = Encoding.UTF8;
         /// <summary>
-        /// ASCII output turns every non-ASCII character of a match or template into '?', even
-        /// though input is decoded as UTF-8.
+        /// Output is UTF-8 like the input, without a byte order mark.
         /// </summary>
-        static readonly Encoding ENCODING_OUTPUT = Encoding.ASCII;
+        static readonly Encoding ENCODING_OUTPUT = new UTF8Encoding(false);
 
         public static void Main(string[] args)
         {

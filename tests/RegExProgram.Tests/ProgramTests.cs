@@ -57,11 +57,11 @@ namespace RegExProgram.Tests
         }
 
         [Fact]
-        public void RegexPrintReadsUtf8AndWritesAscii()
+        public void RegexPrintReadsAndWritesUtf8()
         {
             var output = new MemoryStream();
             Program.regex_print(new MemoryStream(Encoding.UTF8.GetBytes("caf\u00e9 ok")), output, @"\S+", "<${0}>");
-            Assert.Equal("<caf?>\n<ok>\n", Encoding.ASCII.GetString(output.ToArray()).Replace("\r\n", "\n"));
+            Assert.Equal("<caf\u00e9>\n<ok>\n", Encoding.UTF8.GetString(output.ToArray()).Replace("\r\n", "\n"));
         }
     }
 }
