@@ -79,7 +79,7 @@ namespace RegExProgram
                     int count = 0;
                     do
                     {
-                        count = input.Read(buffer, 0, 1024);
+                        count = input.Read(buffer, 0, buffer.Length);
                         bw.Write(buffer, 0, count);
                     }
                     while (count > 0);
